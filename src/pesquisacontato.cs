@@ -132,7 +132,7 @@ namespace GeneXus.Programs
             {
                if ( StringUtil.StrCmp(AV21EmpresafilialCod, "04.04") == 0 )
                {
-                  AV22Location = SoapParm.getlocation( context, "MZ040404");
+                  AV22Location = SoapParm.getlocation( context, "MZ040403");
                   S111 ();
                   if ( returnInSub )
                   {
