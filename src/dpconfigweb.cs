@@ -32,6 +32,7 @@ namespace GeneXus.Programs
             AV6sdtConfig.gxTpr_Configbaseu = P00012_A3ConfigBaseU[0];
             AV6sdtConfig.gxTpr_Configtimeout = P00012_A4ConfigTimeout[0];
             AV6sdtConfig.gxTpr_Configport = P00012_A5ConfigPort[0];
+            AV6sdtConfig.gxTpr_Configsecure = P00012_A6ConfigSecure[0];
          }
          pr_default.close(0);
       }
@@ -42,10 +43,11 @@ namespace GeneXus.Programs
          P00012_A3ConfigBaseU = new string[] {""} ;
          P00012_A4ConfigTimeout = new int[1] ;
          P00012_A5ConfigPort = new int[1] ;
+         P00012_A6ConfigSecure = new int[1] ;
          pr_default = new DataStoreProvider(context, new GeneXus.Programs.dpconfigweb__default(),
             new Object[][] {
                 new Object[] {
-               P00012_A2ConfigHost, P00012_A3ConfigBaseU, P00012_A4ConfigTimeout, P00012_A5ConfigPort
+               P00012_A2ConfigHost, P00012_A3ConfigBaseU, P00012_A4ConfigTimeout, P00012_A5ConfigPort, P00012_A6ConfigSecure
                }
             }
          );
@@ -58,6 +60,7 @@ namespace GeneXus.Programs
       private string[] P00012_A3ConfigBaseU ;
       private int[] P00012_A4ConfigTimeout ;
       private int[] P00012_A5ConfigPort ;
+      private int[] P00012_A6ConfigSecure ;
    }
 
    public class dpconfigweb__default : DataStoreHelperBase
@@ -65,7 +68,7 @@ namespace GeneXus.Programs
       public override string[] getCursors( )
       {
          return new string[] {
-            "SELECT ConfigHost, ConfigBaseU, ConfigTimeout, ConfigPort FROM Config WHERE EmpresaFilialCod = @AV5EmpresaFilialCod"
+            "SELECT ConfigHost, ConfigBaseU, ConfigTimeout, ConfigPort, ConfigSecure FROM Config WHERE EmpresaFilialCod = @AV5EmpresaFilialCod"
          };
       }
 

@@ -278,6 +278,7 @@ namespace GeneXus.Programs
             if ( StringUtil.StrCmp(((SdtMZ003STCLIE)AV12mz003stclies.gxTpr_Aregs.Item(1)).gxTpr_Cret, "F") == 0 )
             {
                new messageadd(context ).execute(  "ws",  ((SdtMZ003STCLIE)AV12mz003stclies.gxTpr_Aregs.Item(1)).gxTpr_Cmessage,  1, ref  AV10Messages) ;
+               AV13cmessages = AV10Messages.ToJSonString(false);
             }
          }
          cleanup();
@@ -290,7 +291,7 @@ namespace GeneXus.Programs
          AV22Location.BaseUrl = StringUtil.Trim( AV27sdtConfig.gxTpr_Configbaseu);
          AV22Location.Timeout = (short)(AV27sdtConfig.gxTpr_Configtimeout);
          AV22Location.Port = (int)(AV27sdtConfig.gxTpr_Configport);
-         AV22Location.Secure = 0;
+         AV22Location.Secure = (short)(AV27sdtConfig.gxTpr_Configsecure);
          AV22Location.CancelOnError = 2;
          new debug(context ).execute( "Empresa:"+AV21EmpresafilialCod) ;
          new debug(context ).execute( "Host:"+AV22Location.Host) ;

@@ -3,7 +3,8 @@ CREATE TABLE Config (
    ConfigHost TEXT NOT NULL,
    ConfigBaseU TEXT NOT NULL,
    ConfigTimeout INTEGER NOT NULL,
-   ConfigPort INTEGER NOT NULL
+   ConfigPort INTEGER NOT NULL,
+   ConfigSecure INTEGER NOT NULL
 );
 CREATE TABLE Contatos (
    ContatosCod TEXT NOT NULL PRIMARY KEY,
@@ -14,7 +15,7 @@ CREATE TABLE Contatos (
    UsuarioCod INTEGER NOT NULL
 );
 INSERT INTO Config VALUES
-   ('04.01', 'localhost', 'erp', 10, 8081), ('04.03', 'localhost', 'erp', 10, 8081),
-   ('04.04', 'localhost', 'erp', 10, 8081), ('20.01', 'localhost', 'erp', 10, 8081),
-   ('09.01', 'localhost', 'erp', 10, 8081), ('09.04', 'localhost', 'erp', 10, 8081),
-   ('09.05', 'localhost', 'erp', 10, 8081), ('09.06', 'localhost', 'erp', 10, 8081);
+   ('04.01', 'localhost', 'erp', 10, 8081, 0), ('04.03', 'localhost', 'erp', 10, 8081, 0),
+   ('04.04', 'localhost', 'erp', 10, 8081, 0), ('20.01', 'localhost', 'erp', 10, 8081, 0),
+   ('09.01', 'localhost', 'erp', 10, 8081, 0), ('09.04', 'localhost', 'erp', 10, 8081, 0),
+   ('09.05', 'localhost', 'erp', 10, 8081, 0), ('09.06', 'localhost', 'erp', 10, 8081, 0);

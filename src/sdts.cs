@@ -27,6 +27,7 @@ namespace GeneXus.Programs
       public string gxTpr_Configbaseu { get; set; } = "";
       public int gxTpr_Configtimeout { get; set; }
       public int gxTpr_Configport { get; set; }
+      public int gxTpr_Configsecure { get; set; }
    }
 
    [Serializable]

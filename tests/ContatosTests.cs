@@ -19,7 +19,7 @@ public class ContatosTests : IDisposable
       GxContext context = Login( "04.01" );
       File.Delete( context.DataStore.DataSource );
       int port = FreePort( );
-      Query( context, File.ReadAllText( Path.Combine( AppContext.BaseDirectory, "schema.sql" ) ) + "UPDATE Config SET ConfigPort = @port; INSERT INTO Config VALUES ('30.01', 'localhost', 'erp', 10, @port), ('30.02', 'localhost', 'erp', 10, @closed);", ("@port", port), ("@closed", FreePort( )) );
+      Query( context, File.ReadAllText( Path.Combine( AppContext.BaseDirectory, "schema.sql" ) ) + "UPDATE Config SET ConfigPort = @port; INSERT INTO Config VALUES ('30.01', 'localhost', 'erp', 10, @port, 0), ('30.02', 'localhost', 'erp', 10, @closed, 0), ('30.03', 'localhost', 'erp', 10, @port, 1);", ("@port", port), ("@closed", FreePort( )) );
       erp = ErpServer.Start( port );
    }
 
@@ -77,14 +77,16 @@ public class ContatosTests : IDisposable
       }
    }
 
-   [Fact]
-   public void PesquisaContatoReportsAnUnreachableErp( )
+   [Theory]
+   [InlineData( "30.02", "refused" )]
+   [InlineData( "30.03", "SSL" )]
+   public void PesquisaContatoReportsAnUnreachableErp( string branch , string error )
    {
       string cnpj = "11222333000181";
-      new pesquisacontato( Login( "30.02" ) ).execute( ref cnpj, out SdtMZ003STCLIES clies, out string cmessages );
+      new pesquisacontato( Login( branch ) ).execute( ref cnpj, out SdtMZ003STCLIES clies, out string cmessages );
       JsonNode message = JsonNode.Parse( cmessages )[0];
       Assert.Equal( "ws 1", message["Id"] + " " + message["Type"] );
-      Assert.Contains( "refused", message["Description"].ToString( ) );
+      Assert.Contains( error, message["Description"].ToString( ) );
       Assert.Empty( clies.gxTpr_Aregs );
    }
 
