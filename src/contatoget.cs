@@ -85,7 +85,7 @@ namespace GeneXus.Programs
          new dpconfigweb(context ).execute(  AV18sdtsessao.gxTpr_Empresafilialcod, out  GXt_SdtsdtConfig2) ;
          AV17sdtconfig = GXt_SdtsdtConfig2;
          new debug(context ).execute( "Sessao:"+AV18sdtsessao.gxTpr_Usuario) ;
-         new debug(context ).execute( "Aplicacao:"+gxdomainaplicacao.getDescription(context,(short)(AV8aplicacao))) ;
+         new debug(context ).execute( "Aplicacao:"+gxdomainaplicacao.getDescription(context,AV8aplicacao)) ;
          AV20Usuario = AV18sdtsessao.gxTpr_Usuario;
          AV19Senha = AV18sdtsessao.gxTpr_Password;
          new pesquisacontato(context ).execute( ref  AV13cpfcnpj, out  AV15mz003stclies, out  AV9Cmessages) ;
@@ -96,7 +96,7 @@ namespace GeneXus.Programs
             AV30GXV1 = 1;
             while ( AV30GXV1 <= AV15mz003stclies.gxTpr_Aregs.Count )
             {
-               AV14mz003stclie = ((SdtMZ003STCLIE)AV15mz003stclies.gxTpr_Aregs.Item(AV30GXV1));
+               AV14mz003stclie = AV15mz003stclies.gxTpr_Aregs.Item(AV30GXV1);
                AV16sdtcliente.gxTpr_Codcli = AV14mz003stclie.gxTpr_Codcli;
                AV16sdtcliente.gxTpr_Cep = AV14mz003stclie.gxTpr_Cep;
                AV16sdtcliente.gxTpr_Cgccpf = AV14mz003stclie.gxTpr_Cgccpf;
@@ -117,7 +117,7 @@ namespace GeneXus.Programs
                AV16sdtcliente.gxTpr_Uf = AV14mz003stclie.gxTpr_Uf;
                new gravacontato(context ).execute(  AV16sdtcliente.gxTpr_Codcli,  AV16sdtcliente,  AV18sdtsessao.gxTpr_Usuariocod) ;
                AV12contatosCod = AV16sdtcliente.gxTpr_Codcli;
-               AV30GXV1 = (int)(AV30GXV1+1);
+               AV30GXV1 = AV30GXV1+1;
             }
             cleanup();
          }

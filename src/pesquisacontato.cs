@@ -275,9 +275,9 @@ namespace GeneXus.Programs
          }
          if ( AV12mz003stclies.gxTpr_Aregs.Count >= 1 )
          {
-            if ( StringUtil.StrCmp(((SdtMZ003STCLIE)AV12mz003stclies.gxTpr_Aregs.Item(1)).gxTpr_Cret, "F") == 0 )
+            if ( StringUtil.StrCmp(AV12mz003stclies.gxTpr_Aregs.Item(1).gxTpr_Cret, "F") == 0 )
             {
-               new messageadd(context ).execute(  "ws",  ((SdtMZ003STCLIE)AV12mz003stclies.gxTpr_Aregs.Item(1)).gxTpr_Cmessage,  1, ref  AV10Messages) ;
+               new messageadd(context ).execute(  "ws",  AV12mz003stclies.gxTpr_Aregs.Item(1).gxTpr_Cmessage,  1, ref  AV10Messages) ;
                AV13cmessages = AV10Messages.ToJSonString(false);
             }
          }
@@ -290,14 +290,14 @@ namespace GeneXus.Programs
          AV22Location.Host = StringUtil.Trim( AV27sdtConfig.gxTpr_Confighost);
          AV22Location.BaseUrl = StringUtil.Trim( AV27sdtConfig.gxTpr_Configbaseu);
          AV22Location.Timeout = (short)(AV27sdtConfig.gxTpr_Configtimeout);
-         AV22Location.Port = (int)(AV27sdtConfig.gxTpr_Configport);
+         AV22Location.Port = AV27sdtConfig.gxTpr_Configport;
          AV22Location.Secure = (short)(AV27sdtConfig.gxTpr_Configsecure);
          AV22Location.CancelOnError = 2;
          new debug(context ).execute( "Empresa:"+AV21EmpresafilialCod) ;
          new debug(context ).execute( "Host:"+AV22Location.Host) ;
          new debug(context ).execute( "Baseurl:"+AV22Location.BaseUrl) ;
-         new debug(context ).execute( "Port:"+StringUtil.Str( (decimal)(AV22Location.Port), 10, 2)) ;
-         new debug(context ).execute( "timeout:"+StringUtil.Str( (decimal)(AV22Location.Timeout), 10, 2)) ;
+         new debug(context ).execute( "Port:"+StringUtil.Str( AV22Location.Port, 10, 2)) ;
+         new debug(context ).execute( "timeout:"+StringUtil.Str( AV22Location.Timeout, 10, 2)) ;
          new debug(context ).execute( "Executando o webservice...") ;
       }
 
@@ -315,7 +315,7 @@ namespace GeneXus.Programs
          }
          else
          {
-            new debug(context ).execute( "======>tudo certo:"+StringUtil.Str( (decimal)(AV43errCod), 6, 0)) ;
+            new debug(context ).execute( "======>tudo certo:"+StringUtil.Str( AV43errCod, 6, 0)) ;
             AV13cmessages = "";
          }
       }
