@@ -78,12 +78,8 @@ namespace GeneXus.Programs
 
       private void executePrivate( )
       {
-         GXt_SdtsdtSessao1 = AV18sdtsessao;
-         new getsessaoweb(context ).execute( out  GXt_SdtsdtSessao1) ;
-         AV18sdtsessao = GXt_SdtsdtSessao1;
-         GXt_SdtsdtConfig2 = AV17sdtconfig;
-         new dpconfigweb(context ).execute(  AV18sdtsessao.gxTpr_Empresafilialcod, out  GXt_SdtsdtConfig2) ;
-         AV17sdtconfig = GXt_SdtsdtConfig2;
+         new getsessaoweb(context ).execute( out  AV18sdtsessao) ;
+         new dpconfigweb(context ).execute(  AV18sdtsessao.gxTpr_Empresafilialcod, out  AV17sdtconfig) ;
          new debug(context ).execute( "Sessao:"+AV18sdtsessao.gxTpr_Usuario) ;
          new debug(context ).execute( "Aplicacao:"+gxdomainaplicacao.getDescription(context,AV8aplicacao)) ;
          AV20Usuario = AV18sdtsessao.gxTpr_Usuario;
@@ -148,9 +144,7 @@ namespace GeneXus.Programs
       public override void initialize( )
       {
          AV18sdtsessao = new SdtsdtSessao(context);
-         GXt_SdtsdtSessao1 = new SdtsdtSessao(context);
          AV17sdtconfig = new SdtsdtConfig(context);
-         GXt_SdtsdtConfig2 = new SdtsdtConfig(context);
          AV8aplicacao = 1;
          AV20Usuario = "";
          AV19Senha = "";
@@ -180,9 +174,7 @@ namespace GeneXus.Programs
       private SdtMZ003STCLIE AV14mz003stclie ;
       private SdtMZ003STCLIES AV15mz003stclies ;
       private SdtsdtConfig AV17sdtconfig ;
-      private SdtsdtConfig GXt_SdtsdtConfig2 ;
       private SdtsdtSessao AV18sdtsessao ;
-      private SdtsdtSessao GXt_SdtsdtSessao1 ;
       private SdtsdtCliente AV16sdtcliente ;
    }
 

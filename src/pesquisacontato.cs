@@ -80,13 +80,9 @@ namespace GeneXus.Programs
 
       private void executePrivate( )
       {
-         GXt_SdtsdtSessao1 = AV14sdtSessao;
-         new getsessao(context ).execute( out  GXt_SdtsdtSessao1) ;
-         AV14sdtSessao = GXt_SdtsdtSessao1;
+         new getsessao(context ).execute( out  AV14sdtSessao) ;
          AV13cmessages = "" ;
-         GXt_SdtsdtConfig2 = AV27sdtConfig;
-         new dpconfigweb(context ).execute(  AV14sdtSessao.gxTpr_Empresafilialcod, out  GXt_SdtsdtConfig2) ;
-         AV27sdtConfig = GXt_SdtsdtConfig2;
+         new dpconfigweb(context ).execute(  AV14sdtSessao.gxTpr_Empresafilialcod, out  AV27sdtConfig) ;
          AV21EmpresafilialCod = AV14sdtSessao.gxTpr_Empresafilialcod;
          new debug(context ).execute( "*****Empresa:"+AV21EmpresafilialCod) ;
          new debug(context ).execute( "Sessao:"+AV14sdtSessao.gxTpr_Usuario) ;
@@ -309,8 +305,7 @@ namespace GeneXus.Programs
          if ( AV43errCod != 0 )
          {
             new debug(context ).execute( "erro:"+context.GetSoapErrMsg()) ;
-            AV58AuxString = context.GetSoapErrMsg();
-            new messageadd(context ).execute(  "ws",  AV58AuxString,  1, ref  AV10Messages) ;
+            new messageadd(context ).execute(  "ws",  context.GetSoapErrMsg(),  1, ref  AV10Messages) ;
             AV13cmessages = AV10Messages.ToJSonString(false);
          }
          else
@@ -337,9 +332,7 @@ namespace GeneXus.Programs
       public override void initialize( )
       {
          AV14sdtSessao = new SdtsdtSessao(context);
-         GXt_SdtsdtSessao1 = new SdtsdtSessao(context);
          AV27sdtConfig = new SdtsdtConfig(context);
-         GXt_SdtsdtConfig2 = new SdtsdtConfig(context);
          AV21EmpresafilialCod = "";
          AV22Location = new GeneXus.Utils.GxLocation();
          AV20MZ0401STCLIES = new GeneXus.Programs.webservices.SdtMZ0401STCLIES(context);
@@ -360,7 +353,6 @@ namespace GeneXus.Programs
          AV54MZ090503 = new GeneXus.Programs.webservices.SdtMZ090503(context);
          AV55MZ0906STCLIES = new GeneXus.Programs.webservices.SdtMZ0906STCLIES(context);
          AV57MZ090603 = new GeneXus.Programs.webservices.SdtMZ090603(context);
-         AV58AuxString = "";
          context.Gx_err = 0;
       }
 
@@ -370,7 +362,6 @@ namespace GeneXus.Programs
       private bool returnInSub ;
       private bool AV18IsOk ;
       private string AV13cmessages ;
-      private string AV58AuxString ;
       private GeneXus.Programs.webservices.SdtMZ040303 AV24MZ040303 ;
       private GeneXus.Programs.webservices.SdtMZ090103 AV49MZ090103 ;
       private GeneXus.Programs.webservices.SdtMZ090403 AV56MZ090403 ;
@@ -387,9 +378,7 @@ namespace GeneXus.Programs
       private GeneXus.Programs.webservices.SdtMZ2001STCLIES AV47MZ2001STCLIES ;
       private SdtMZ003STCLIES AV12mz003stclies ;
       private SdtsdtConfig AV27sdtConfig ;
-      private SdtsdtConfig GXt_SdtsdtConfig2 ;
       private SdtsdtSessao AV14sdtSessao ;
-      private SdtsdtSessao GXt_SdtsdtSessao1 ;
       private GeneXus.Programs.webservices.SdtMZ0401STCLIES AV20MZ0401STCLIES ;
       private GeneXus.Programs.webservices.SdtMZ0404STCLIES AV44MZ0404STCLIES ;
       private GeneXus.Programs.webservices.SdtMZ0905STCLIES AV53MZ0905STCLIES ;
